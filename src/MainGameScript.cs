@@ -331,7 +331,8 @@ public class MainGameScript : MonoBehaviour
 
         if (
             (HitMin <= PlayerP && HitMax >= PlayerP) ||
-            ((HitMin + 360) <= PlayerP && (HitMax + 360) >= PlayerP))
+            ((HitMin + 360) <= PlayerP && (HitMax + 360) >= PlayerP) ||
+            ((HitMin - 360) <= PlayerP && (HitMax - 360) >= PlayerP))
         {
             // 맞췄다!
             m_HitPoint.transform.eulerAngles = new Vector3
