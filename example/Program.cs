@@ -12,24 +12,19 @@ public static class Program
         return string.Join(" ", objects.Where(o => o.activeSelf).Select(o => o.name));
     }
 
-    static string TextOf(GameObject obj)
-    {
-        return obj.transform.FindChild("Text").GetComponent<Text>().text;
-    }
-
     static void Show(Scene scene)
     {
         var game = scene.Game;
-        var hearts = string.Concat(Enumerable.Range(0, 5).Select(i =>
-            game.HartBoxObj.FindChild(Convert.ToString(i)).GetComponent<Image>().sprite.name == "50" ? "♥" : "♡"));
+        int full = scene.FullHearts();
+        var hearts = new string('♥', full) + new string('♡', 5 - full);
         Console.WriteLine("Lv {0} score {1} {2} | hearts {3} {4}{5} | {6} | player {7:0.0} target {8:0.0} | shown: {9}",
-            game.m_LevelText.text, game.m_ScoreText.text, game.LvText.text, hearts, TextOf(game.HartBoxObj.gameObject),
+            game.m_LevelText.text, game.m_ScoreText.text, game.LvText.text, hearts, Scene.TextOf(game.HartBoxObj.gameObject),
             game.HartTimeBox.activeSelf ? game.HartTimeShow.text : "", game.NowTimeShow.text,
             game.m_Player.transform.eulerAngles.z, game.m_HitPoint.transform.eulerAngles.z,
             Shown(game.PlayObject, game.CheckPoint, game.StopObject, game.QuitObject, game.NoHartAlim));
         Console.WriteLine("  video {0} | skin {1}{2} | watch {3:0.0} {4:0.0} {5:0.0}",
             game.AdVideo.GetComponent<Image>().color.r == 1 ? "white" : "grey", scene.Event.m_ImgTypeBtnText.text,
-            scene.Event.OpenAlim.activeSelf ? " locked: " + TextOf(scene.Event.OpenAlim) : "",
+            scene.Event.OpenAlim.activeSelf ? " locked: " + Scene.TextOf(scene.Event.OpenAlim) : "",
             scene.Watch.m_Hour.transform.eulerAngles.z, scene.Watch.m_Min.transform.eulerAngles.z,
             scene.Watch.m_Second.transform.eulerAngles.z);
     }

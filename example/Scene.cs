@@ -2,6 +2,7 @@
 // 버튼은 명령 이름으로 스크립트의 메소드에 이어진다.
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -89,6 +90,17 @@ public class Scene
 
         Host.Load();
         Host.Frame(FrameTime);
+    }
+
+    public static string TextOf(GameObject obj)
+    {
+        return obj.transform.FindChild("Text").GetComponent<Text>().text;
+    }
+
+    // 꽉 찬 하트 그림 ("50") 의 수
+    public int FullHearts()
+    {
+        return Enumerable.Range(0, 5).Count(i => Game.HartBoxObj.FindChild(Convert.ToString(i)).GetComponent<Image>().sprite.name == "50");
     }
 
     public void Tap()

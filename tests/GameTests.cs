@@ -41,10 +41,6 @@ public class GameTests : IDisposable
 
     string Saved(int line) { return File.ReadAllLines(MainGameScript.GetPath("GameData"))[line]; }
 
-    static string TextOf(GameObject obj) { return obj.transform.FindChild("Text").GetComponent<Text>().text; }
-
-    int FullHearts() { return Enumerable.Range(0, 5).Count(i => Game.HartBoxObj.FindChild(Convert.ToString(i)).GetComponent<Image>().sprite.name == "50"); }
-
     float Angle(GameObject obj) { return obj.transform.eulerAngles.z; }
 
     string Aim(float target, float player)
@@ -62,7 +58,7 @@ public class GameTests : IDisposable
         Load(7, 3, Now(), 12);
         Assert.Equal("7", Game.m_LevelText.text);
         Assert.Equal("7", Game.m_ScoreText.text);
-        Assert.Equal(3, FullHearts());
+        Assert.Equal(3, m_Scene.FullHearts());
         Assert.Equal(1.5f, Game.transform.localScale.x);
         Assert.Contains(Host.Objects, o => o.name == "GameBGM(Clone)");
         bool shown = Game.BackAniObj.activeSelf;
@@ -77,7 +73,7 @@ public class GameTests : IDisposable
     {
         Load();
         Run("play");
-        Assert.Equal(4, FullHearts());
+        Assert.Equal(4, m_Scene.FullHearts());
         Assert.True(Game.HartTimeBox.activeSelf);
         Assert.Equal("4", Saved(1));
         Assert.True(Game.PlayObject.activeSelf && Game.CheckPoint.activeSelf);
@@ -151,12 +147,12 @@ public class GameTests : IDisposable
     public void Hearts_ComeBackEvery120AndShowTheExtraAboveFive()
     {
         Load(1, 3, Now() - 121);
-        Assert.Equal(4, FullHearts());
+        Assert.Equal(4, m_Scene.FullHearts());
         Host.Frame(Scene.FrameTime);
         Assert.Matches(@"^\+ 0[12]:\d\d$", Game.HartTimeShow.text);
         Host.Unload();
         Load(1, 7);
-        Assert.Equal("+ 2", TextOf(Game.HartBoxObj.gameObject));
+        Assert.Equal("+ 2", Scene.TextOf(Game.HartBoxObj.gameObject));
         Assert.False(Game.HartTimeBox.activeSelf);
     }
 
@@ -236,14 +232,14 @@ public class GameTests : IDisposable
     {
         Load();
         Run("video");
-        Assert.Equal("+ 1", TextOf(Game.HartBoxObj.gameObject));
+        Assert.Equal("+ 1", Scene.TextOf(Game.HartBoxObj.gameObject));
         Assert.Equal(0.5f, Game.AdVideo.GetComponent<Image>().color.r);
         Run("video");
-        Assert.Equal("+ 1", TextOf(Game.HartBoxObj.gameObject));
+        Assert.Equal("+ 1", Scene.TextOf(Game.HartBoxObj.gameObject));
         m_Scene.Wait(120);
         Assert.Equal(1f, Game.AdVideo.GetComponent<Image>().color.r);
         Run("video");
-        Assert.Equal("+ 2", TextOf(Game.HartBoxObj.gameObject));
+        Assert.Equal("+ 2", Scene.TextOf(Game.HartBoxObj.gameObject));
     }
 
     [Fact]
@@ -265,8 +261,8 @@ public class GameTests : IDisposable
         Load();
         Assert.Equal("A", m_Scene.Event.m_ImgTypeBtnText.text);
         Run("skin");
-        Assert.Equal("B", TextOf(m_Scene.Event.m_Mode));
-        Assert.Equal("Lv 10 Open", TextOf(m_Scene.Event.OpenAlim));
+        Assert.Equal("B", Scene.TextOf(m_Scene.Event.m_Mode));
+        Assert.Equal("Lv 10 Open", Scene.TextOf(m_Scene.Event.OpenAlim));
         Assert.Equal(0.5f, m_Scene.Event.ButImage.color.r);
         Host.Unload();
         m_Scene = new Scene();
@@ -302,11 +298,11 @@ public class GameTests : IDisposable
     {
         Load(1, 6);
         Run("play");
-        Assert.Equal(5, FullHearts());
+        Assert.Equal(5, m_Scene.FullHearts());
         Assert.False(Game.HartTimeBox.activeSelf);
         Assert.Equal("0", Saved(2));
         m_Scene.Wait(0.1f);
-        Assert.Equal(string.Empty, TextOf(Game.HartBoxObj.gameObject));
+        Assert.Equal(string.Empty, Scene.TextOf(Game.HartBoxObj.gameObject));
     }
 
     [Fact]
@@ -318,7 +314,7 @@ public class GameTests : IDisposable
         Assert.False(m_Scene.Event.OpenAlim.activeSelf);
         Assert.NotSame(sprite, sprite = m_Scene.Event.m_Button.GetComponent<SpriteRenderer>().sprite);
         Run("skin");
-        Assert.Equal("Lv 20 Open", TextOf(m_Scene.Event.OpenAlim2));
+        Assert.Equal("Lv 20 Open", Scene.TextOf(m_Scene.Event.OpenAlim2));
         Assert.Same(sprite, m_Scene.Event.m_Button.GetComponent<SpriteRenderer>().sprite);
         Run("skin", "skin", "skin", "skin");
         Assert.Equal("A", m_Scene.Event.m_ImgTypeBtnText.text);
@@ -334,11 +330,11 @@ public class GameTests : IDisposable
     {
         m_Scene = new Scene();
         Assert.Equal("1", Game.m_LevelText.text);
-        Assert.Equal(5, FullHearts());
+        Assert.Equal(5, m_Scene.FullHearts());
         Run("video");
         Host.Unload();
         Assert.Equal(new[] { "1", "6", "0", "0" }, File.ReadAllLines(MainGameScript.GetPath("GameData")));
         m_Scene = new Scene();
-        Assert.Equal("+ 1", TextOf(Game.HartBoxObj.gameObject));
+        Assert.Equal("+ 1", Scene.TextOf(Game.HartBoxObj.gameObject));
     }
 }
