@@ -259,7 +259,7 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended }
 
     public struct Touch { public TouchPhase phase; }
 
