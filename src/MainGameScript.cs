@@ -648,11 +648,9 @@ public class MainGameScript : MonoBehaviour
         int s = Convert.ToInt32(nt.ToString("ss"));
 
         _Time = s;
-        _Time += m * 100;
-        _Time += H * 10000;
-        _Time += D * 1000000;
-        _Time += M * 100000000;
-        _Time += Y * (long)10000000000;
+        _Time += m * 60;
+        _Time += H * 3600;
+        _Time += new DateTime(Y, M, D).Ticks / TimeSpan.TicksPerDay * 86400;
 
         return _Time;
     }

@@ -29,7 +29,7 @@ public class GameTests : IDisposable
         Screen.width = 720;
     }
 
-    static long Now() { return long.Parse(DateTime.Now.ToString("yyyyMMddHHmmss")); }
+    static long Now() { return DateTime.Now.Ticks / TimeSpan.TicksPerSecond; }
 
     void Load(int level = 1, int hearts = 5, long hartTime = 0, int hitCount = 0)
     {
@@ -146,6 +146,10 @@ public class GameTests : IDisposable
     [Fact]
     public void Hearts_ComeBackEvery120AndShowTheExtraAboveFive()
     {
+        Load(1, 3, Now() - 61);
+        Assert.Equal(3, m_Scene.FullHearts());
+        Assert.Matches(@"^\+ 00:5\d$", Game.HartTimeShow.text);
+        Host.Unload();
         Load(1, 3, Now() - 121);
         Assert.Equal(4, m_Scene.FullHearts());
         Host.Frame(Scene.FrameTime);
