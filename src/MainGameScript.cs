@@ -205,7 +205,8 @@ public class MainGameScript : MonoBehaviour
         Time.timeScale = 1;
         StopObject.SetActive(false);
 
-        GamePlayGO();
+        // 이어하기: 하트를 쓰지 않는다
+        m_GameState = GAMESTATE.GS_PLAY_INIT;
     }
 
     void QuitGamePage()
@@ -260,6 +261,12 @@ public class MainGameScript : MonoBehaviour
     public void OneClcik_ReGame()
     {
         GameStopEndPage();
+
+        // 다시하기는 하트를 쓴다
+        m_GameState = GAMESTATE.GS_READY;
+        GamePlayGO();
+        if (m_GameState == GAMESTATE.GS_READY)
+            return;
 
         m_Player_SpeedUp_Rate += 2f;
 

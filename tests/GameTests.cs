@@ -181,20 +181,26 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void PauseMenu_RetryRestartsTheRoundAndHomeGoesToReady()
+    public void PauseMenu_RetryRestartsTheRoundForAHeartAndHomeGoesToReady()
     {
-        Load(2);
-        Run("play");
+        Load(2, 3, Now());
+        Run("play", "pause", "resume", "pause", "home");
+        Assert.Equal(2, m_Scene.FullHearts());
+        Assert.False(Game.StopObject.activeSelf);
+        Assert.False(Game.PlayObject.activeSelf);
+        Run("esc");
+        Assert.True(Game.QuitObject.activeSelf);
+        Run("cancel", "play");
         m_Scene.Hit();
         Run("pause", "retry");
         m_Scene.Wait(1.1f);
         Assert.Equal("2", Game.m_ScoreText.text);
         Assert.True(Game.PlayObject.activeSelf);
-        Run("pause", "home");
-        Assert.False(Game.StopObject.activeSelf);
+        Assert.Equal(0, m_Scene.FullHearts());
+        Run("pause", "retry");
+        m_Scene.Wait(1.1f);
+        Assert.True(Game.NoHartAlim.activeSelf);
         Assert.False(Game.PlayObject.activeSelf);
-        Run("esc");
-        Assert.True(Game.QuitObject.activeSelf);
     }
 
     [Fact]
@@ -276,10 +282,10 @@ public class GameTests : IDisposable
     [Fact]
     public void Analytics_LogsEveryAction()
     {
-        Load(1, 1, Now());
+        Load(1, 2, Now());
         Run("play", "pause", "retry", "wait 1.1", "hit", "wait 1.1");
         Game.m_HitPoint.transform.eulerAngles = Game.m_Player.transform.eulerAngles + new Vector3(0, 0, 180);
-        Run("tap", "wait 1", "pause", "home", "esc", "cancel", "esc", "exit", "board", "achievements", "video", "reset");
+        Run("tap", "wait 1", "pause", "home", "esc", "cancel", "esc", "exit", "board", "achievements", "reset", "play", "video");
         foreach (var label in new[] { "진입", "게임 플레이 버튼", "플레이중 일시정지", "하트부족", "다시하기", "레벨업", "게임오버",
             "메뉴로 가기", "종료 팝업", "종료 취소", "어플 종료", "리더보드", "업적페이지", "동영상 광고", "레벨 초기화" })
             Assert.Contains("label=" + label + ",", m_Log.ToString());
