@@ -378,7 +378,7 @@ public class MainGameScript : MonoBehaviour
             {
                 m_RotDir *= -1;
 
-                GameObject BreakerObj = Instantiate(Resources.Load("qualarex/BrickBreakerParticle")) as GameObject;
+                GameObject BreakerObj = Instantiate(Resources.Load("BrickBreakerParticle")) as GameObject;
                 BreakerObj.transform.position = m_Player.transform.FindChild("CharacterImg").position;
                 PlaySound(0);
             }
@@ -678,27 +678,27 @@ public class MainGameScript : MonoBehaviour
         //Disable
         for (int i = 0; i < 5; i++)
         {
-            IMG[i].sprite = Resources.Load<Sprite>("Img/qualarex/49");
+            IMG[i].sprite = Resources.Load<Sprite>("Img/49");
         }
         HartTimeBox.SetActive(true);
         _TimeText.text = string.Empty;
 
         if (_Hp >= 1)
         {
-            IMG[0].sprite = Resources.Load<Sprite>("Img/qualarex/50");
+            IMG[0].sprite = Resources.Load<Sprite>("Img/50");
             if (_Hp >= 2)
             {
-                IMG[1].sprite = Resources.Load<Sprite>("Img/qualarex/50");
+                IMG[1].sprite = Resources.Load<Sprite>("Img/50");
                 if (_Hp >= 3)
                 {
-                    IMG[2].sprite = Resources.Load<Sprite>("Img/qualarex/50");
+                    IMG[2].sprite = Resources.Load<Sprite>("Img/50");
                     if (_Hp >= 4)
                     {
-                        IMG[3].sprite = Resources.Load<Sprite>("Img/qualarex/50");
+                        IMG[3].sprite = Resources.Load<Sprite>("Img/50");
                         if (_Hp >= 5)
                         {
                             HartTimeBox.SetActive(false);
-                            IMG[4].sprite = Resources.Load<Sprite>("Img/qualarex/50");
+                            IMG[4].sprite = Resources.Load<Sprite>("Img/50");
 
                             if (_Hp >= 6)
                             {
