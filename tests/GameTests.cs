@@ -1,6 +1,6 @@
-// One test a job of PLAN.md, then the rules they rest on. Each loads the example's scene from fresh
-// save files and plays it through the host side, as the example does. Only the job 3 test reaches
-// level 10, so the leaderboard bests it reads are its own.
+// One test for each thing the game does, then the rules they rest on. Each loads the example's scene
+// from fresh save files and plays it through the host side, as the example does. Only the Hit test
+// reaches level 10, so the leaderboard bests it reads are its own.
 using System;
 using System.IO;
 using System.Linq;
